@@ -147,6 +147,7 @@ public class LevelComplete : MonoBehaviour {
 	{
 		if(LevelsUnlocked == 10 && !PlayerPrefs.HasKey("Rate"))
 		{
+			RatePanel.SetActive(true);
 		}
 		else
 		{
@@ -157,6 +158,7 @@ public class LevelComplete : MonoBehaviour {
 	public void Rate()
 	{
 		RatePanel.SetActive(false);
+		PlayerPrefs.SetInt("Rate",1);
 		// The bonus is added on every call.
 		PlayerPrefs.SetInt("TotalMoney",PlayerPrefs.GetInt("TotalMoney")+1000);
 		Application.OpenURL("market://details?id=com.example.trainsimulatorgame");

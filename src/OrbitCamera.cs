@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class OrbitCamera : MonoBehaviour {
+	public Vector3 DiffValue;
+}
