@@ -23,7 +23,7 @@ namespace Facebook.Unity
 
 		public static void ShareLink(Uri contentURL, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
 		{
-			Debug.Log("Facebook shares " + contentURL + ": " + contentTitle + " - " + contentDescription);
+			Debug.Log("Facebook shares " + contentURL.OriginalString + ": " + contentTitle + " - " + contentDescription);
 			callback?.Invoke(new ShareResult());
 		}
 	}
