@@ -149,7 +149,7 @@ public class Menu : MonoBehaviour {
         {
             Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
         }
-       if (BGSoundManager.instance&&!BGSoundManager.instance.Sources[0])
+       if (BGSoundManager.instance&&BGSoundManager.instance.Sources[0])
         {
             BGSoundManager.instance.Sources[0].Play();
             BGSoundManager.instance.Sources[1].Stop();

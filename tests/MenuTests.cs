@@ -8,9 +8,12 @@ public class MenuTests : ScreenTest
 	[Fact]
 	public void OpeningPlaysMusicSignsInAndAnimatesTheMenu()
 	{
-		var menu = Open<Menu>();
+		var menu = (Menu)Loader.Load("Menu");
+		BGSoundManager.instance.Sources[1].Play();
+		Host.Run(1);
 		var music = BGSoundManager.instance.Sources[0];
 		Assert.Equal(("MenuMusic", true, true), (music.clip.name, music.loop, music.isPlaying));
+		Assert.False(BGSoundManager.instance.Sources[1].isPlaying);
 		Assert.True(Advertisement.isInitialized);
 		Assert.Equal(1, PlayerPrefs.GetInt("CheckGplusForFirst"));
 		Assert.Equal("SIGN OUT", menu.GPlusText.text);
